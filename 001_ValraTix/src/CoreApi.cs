@@ -12,7 +12,7 @@ namespace ValraTix
     public class CoreApi
     {
         private static readonly string USER_AGENT = "elvarex-dotnet-1.3.0";
-        private static readonly string API_URL = "https://cloudapp.elvarex.com/ServiceAPIAuth/ValraTix.svc/";
+        private static readonly string API_URL = Environment.GetEnvironmentVariable("PUSH_API_URL") ?? "https://cloudapp.elvarex.com/ServiceAPIAuth/ValraTix.svc/";
         public Credentials credentials;
         public string AppId = "";
 

@@ -1,4 +1,4 @@
-using Puship.SDK;
+using ValraTix;
 
 namespace Sample
 {

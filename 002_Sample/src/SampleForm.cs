@@ -609,7 +609,7 @@ namespace Sample
             }
             catch (Exception ex)
             {
-                txtbox.AppendText("\r\nError during GetPushMessages" + "\r\n");
+                txtbox.AppendText("\r\nError during GetAllPushMessages" + "\r\n");
             }
         }
 
@@ -664,7 +664,7 @@ namespace Sample
             }
             catch (Exception ex)
             {
-                txtbox.AppendText("\r\nError during SendPushMessage" + "\r\n");
+                txtbox.AppendText("\r\nError during DeleteDevices" + "\r\n");
             }
         }
 
@@ -712,7 +712,7 @@ namespace Sample
             }
             catch (Exception ex)
             {
-                txtbox.AppendText("\r\nError during SendPushMessage" + "\r\n");
+                txtbox.AppendText("\r\nError during CleanTagFilter" + "\r\n");
             }
         }
 
@@ -761,7 +761,7 @@ namespace Sample
             }
             catch (Exception ex)
             {
-                txtbox.AppendText("\r\nError during SendPushMessage" + "\r\n");
+                txtbox.AppendText("\r\nError during AddTagFilter" + "\r\n");
             }
         }
 
@@ -807,7 +807,7 @@ namespace Sample
             }
             catch (Exception ex)
             {
-                txtbox.AppendText("\r\nError during SendPushMessage" + "\r\n");
+                txtbox.AppendText("\r\nError during RemoveTagFilter" + "\r\n");
             }
         }
     }
