@@ -94,13 +94,13 @@ namespace PushService
                     return Page(form, messages.Select(m => MessageItem(m, form)));
                 case "GetPushMessagesPost":
                     return Page(form, messages.Where(m => m["Devices"] == null
-                        && (tags.Count == 0 || Strings(m["Tags"]).Count == 0 || Strings(m["Tags"]).Intersect(tags).Any()))
+                        && (tags.Count == 0 || Reaches(m, tags)))
                         .Select(m => MessageItem(m, form)));
                 case "GetPushMessagesByDevicePost":
                     var device = Device(devices, Field(form, "DeviceId"));
                     return Page(form, messages.Where(m => m["Devices"] != null
                         ? Strings(m["Devices"]).Contains(Field(form, "DeviceId"))
-                        : device != null && (Strings(m["Tags"]).Count == 0 || Strings(m["Tags"]).Intersect(Strings(device["Tags"])).Any())
+                        : device != null && Reaches(m, Strings(device["Tags"]))
                             && Located(device, (string)m["ParamM1"], (string)m["ParamM2"]))
                         .Select(m => MessageItem(m, form)));
                 case "AddTagFilterPost":
@@ -125,6 +125,7 @@ namespace PushService
             var devices = (JArray)app["Devices"];
             var messages = (JArray)app["Messages"];
             var device = Device(devices, Field(form, "DeviceId"));
+            var ids = Strings(Field(form, "Devices"));
             switch (method)
             {
                 case "AddTagFilterPost":
@@ -140,7 +141,7 @@ namespace PushService
                     device["Tags"] = new JArray();
                     return Result(false, "Tags cleared");
                 case "DeleteDevicesPost":
-                    var gone = devices.Where(d => Strings(Field(form, "Devices")).Contains((string)d["DeviceId"])).ToList();
+                    var gone = devices.Where(d => ids.Contains((string)d["DeviceId"])).ToList();
                     gone.ForEach(d => d.Remove());
                     var result = Result(false, "Devices deleted");
                     result.Add("StringParam1", gone.Count.ToString());
@@ -172,9 +173,9 @@ namespace PushService
                     stored.Add("Tags", new JArray(Strings(Field(form, "Tags"))));
                     if (method == "SendPushMessageByDevicePost")
                     {
-                        var unknown = Strings(Field(form, "Devices")).FirstOrDefault(id => Device(devices, id) == null);
+                        var unknown = ids.FirstOrDefault(id => Device(devices, id) == null);
                         if (unknown != null) return Result(true, "Unknown device " + unknown);
-                        stored.Add("Devices", new JArray(Strings(Field(form, "Devices"))));
+                        stored.Add("Devices", new JArray(ids));
                     }
                     messages.AddFirst(stored);
                     return Result(false, "Push message " + stored["PushMessageId"] + " stored");
@@ -199,6 +200,16 @@ namespace PushService
         {
             if (array is string) array = JArray.Parse((string)array);
             return array == null ? new List<string>() : ((JToken)array).Select(t => (string)t).ToList();
+        }
+
+        /// <summary>
+        /// Whether a message sent with tags reaches these tags: it does when it names none of its
+        /// own (sent to all) or shares one.
+        /// </summary>
+        static bool Reaches(JToken message, List<string> tags)
+        {
+            var sentWith = Strings(message["Tags"]);
+            return sentWith.Count == 0 || sentWith.Intersect(tags).Any();
         }
 
         static JObject Device(JArray devices, string id)
