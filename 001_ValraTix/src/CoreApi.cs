@@ -13,6 +13,8 @@ namespace ValraTix
     {
         private static readonly string USER_AGENT = "elvarex-dotnet-1.3.0";
         private static readonly string API_URL = Environment.GetEnvironmentVariable("PUSH_API_URL") ?? "https://cloudapp.elvarex.com/ServiceAPIAuth/ValraTix.svc/";
+        // One HttpClient serves every request, so connections are reused rather than piling up.
+        private static readonly HttpClient client = new HttpClient();
         public Credentials credentials;
         public string AppId = "";
 
@@ -44,8 +46,6 @@ namespace ValraTix
         {
             String url = API_URL + method;
  
-            // A new HttpClient is created for every request and is never disposed.
-            HttpClient client = new HttpClient();
             HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Post, url);
             //墜进媒ｺ郒ｨのQuery
             List<KeyValuePair<string, string>> nvcs = new List<KeyValuePair<string, string>>();
@@ -84,11 +84,14 @@ namespace ValraTix
             //Header User-Agent
             message.Headers.Add("User-Agent", USER_AGENT);
             //response
-            HttpResponseMessage res = await client.SendAsync(message);
-            // The HTTP status is not checked. An error response body is parsed the same way, and a
-            // non-JSON body makes JObject.Parse throw.
-            String body = await res.Content.ReadAsStringAsync();
-            return JObject.Parse(body);
+            // The request and the response are disposed once the body is read.
+            using (message)
+            using (HttpResponseMessage res = await client.SendAsync(message)) {
+                // The HTTP status is not checked. An error response body is parsed the same way, and
+                // a non-JSON body makes JObject.Parse throw.
+                String body = await res.Content.ReadAsStringAsync();
+                return JObject.Parse(body);
+            }
            
         }
         
@@ -357,10 +360,9 @@ namespace ValraTix
         {
             JObject jObject = await graph("DeletePushMessagesPost?$format=json", param);
             if (jObject != null) {
-                // There is no check that "d" exists here, unlike the delete and tag calls. A
-                // response without "d" throws NullReferenceException when GetValue is called on
-                // null.
-                jObject = (JObject)((JObject)jObject.GetValue("d")).GetValue("DeletePushMessagesPost");
+                if (jObject.GetValue("d") != null) {
+                    jObject = (JObject)((JObject)jObject.GetValue("d")).GetValue("DeletePushMessagesPost");
+                }
             }
             return jObject;
         }
@@ -399,8 +401,9 @@ namespace ValraTix
             param = FixPlatform(param);
             JObject jObject = await graph("SendPushMessagePost?$format=json", param);
             if (jObject != null) {
-                // Dereferences "d" without a null check, so a response lacking it throws.
-                jObject = (JObject)((JObject)jObject.GetValue("d")).GetValue("SendPushMessagePost");
+                if (jObject.GetValue("d") != null) {
+                    jObject = (JObject)((JObject)jObject.GetValue("d")).GetValue("SendPushMessagePost");
+                }
             }
             return jObject;
         }

@@ -64,6 +64,14 @@ namespace Sample.Tests
         }
 
         [Fact]
+        public async Task ReplyWithoutDIsReturnedWhole()
+        {
+            // A tag given as one string, not a list, is refused with a bare {"Error": ...} reply.
+            Assert.NotNull((await api.DeletePushMessages(Param("PushMessageId", "YOUR_APP_ID_635381771924100000", "Tags", "Libra")))["Error"]);
+            Assert.NotNull((await api.SendPushMessage(Param("Message", "Hello", "Tags", "Libra")))["Error"]);
+        }
+
+        [Fact]
         public async Task EmptyAppIdOrNullCredentialsThrowBeforeAnyRequest()
         {
             var noAppId = new CoreApi(" ", new Credentials(ConfigClass.Username, ConfigClass.Password));
