@@ -13,4 +13,4 @@ for _ in $(seq 50); do
     (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break
     sleep 0.2
 done
-PUSH_API_URL="http://127.0.0.1:$port/" mono 002_Sample/bin/Debug/net48/Sample.exe
+PUSH_API_URL="http://127.0.0.1:$port/" mono Sample/bin/Debug/net48/Sample.exe
