@@ -47,7 +47,7 @@ namespace ValraTix
             String url = API_URL + method;
  
             HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Post, url);
-            //墜进媒ｺ郒ｨのQuery
+            //Form fields
             List<KeyValuePair<string, string>> nvcs = new List<KeyValuePair<string, string>>();
             // AppId is always added first from the instance field. If the caller also passes an
             // "AppId" entry, the form carries that key twice.
@@ -73,8 +73,7 @@ namespace ValraTix
             }
             // FormUrlEncodedContent percent-encodes the keys and values, so JSON text such as
             // ["a","b"] is sent escaped inside the body.
-            var content = new FormUrlEncodedContent(nvcs);
-            message.Content = content;
+            message.Content = new FormUrlEncodedContent(nvcs);
             //Header Authentication
             string usernamepassword = this.credentials.Username + ":" + this.credentials.Password;
             // HTTP Basic scheme: the text "user:pass" is UTF-8 encoded and Base64'd. A null
