@@ -102,13 +102,13 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 // HttpRequestException must be caught before Exception, because the general clause
                 // would otherwise take it and the compiler rejects the reversed order.
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during GetDevices" + "\r\n");
             }
@@ -153,11 +153,11 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during GetAppTagsFilters" + "\r\n");
             }
@@ -223,11 +223,11 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during GetPushMessages" + "\r\n");
             }
@@ -279,11 +279,11 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during GetPushMessagesByDevice" + "\r\n");
             }
@@ -317,7 +317,7 @@ namespace Sample
                 {
                     // The reply is read as one JObject with "Error" and "Message" members. If
                     // either member is missing, that side of the colon prints empty.
-                    txtbox.AppendText(((JObject)al).GetValue("Error") + ": " + ((JObject)al).GetValue("Message") +
+                    txtbox.AppendText(al.GetValue("Error") + ": " + al.GetValue("Message") +
                                       "\r\n");
                 }
                 else
@@ -325,11 +325,11 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during DeletePushMessages" + "\r\n");
             }
@@ -394,7 +394,7 @@ namespace Sample
                 {
                     // The outcome is shown as the reply's Error and Message pair. A null reply
                     // falls through to the generic line below.
-                    txtbox.AppendText(((JObject)al).GetValue("Error") + ": " + ((JObject)al).GetValue("Message") +
+                    txtbox.AppendText(al.GetValue("Error") + ": " + al.GetValue("Message") +
                                       "\r\n");
                 }
                 else
@@ -402,11 +402,11 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during SendPushMessage" + "\r\n");
             }
@@ -460,7 +460,7 @@ namespace Sample
                 txtbox.AppendText("\r\nSend Push Message By Device" + "\r\n");
                 if (al != null)
                 {
-                    txtbox.AppendText(((JObject)al).GetValue("Error") + ": " + ((JObject)al).GetValue("Message") +
+                    txtbox.AppendText(al.GetValue("Error") + ": " + al.GetValue("Message") +
                                       "\r\n");
                 }
                 else
@@ -468,7 +468,7 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
@@ -541,11 +541,11 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during GetApps" + "\r\n");
             }
@@ -603,11 +603,11 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during GetAllPushMessages" + "\r\n");
             }
@@ -649,8 +649,8 @@ namespace Sample
                 {
                     // The count of deleted devices is read from the "StringParam1" member of the
                     // reply and printed between fixed words.
-                    txtbox.AppendText(((JObject)al).GetValue("Error") + ": " + ((JObject)al).GetValue("Message") +
-                                      "\r\n" + "Deleted " + ((JObject)al).GetValue("StringParam1") + " devices" +
+                    txtbox.AppendText(al.GetValue("Error") + ": " + al.GetValue("Message") +
+                                      "\r\n" + "Deleted " + al.GetValue("StringParam1") + " devices" +
                                       "\r\n");
                 }
                 else
@@ -658,11 +658,11 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during DeleteDevices" + "\r\n");
             }
@@ -698,7 +698,7 @@ namespace Sample
                 // read.
                 if (al != null)
                 {
-                    txtbox.AppendText(((JObject)al).GetValue("Error") + ": " + ((JObject)al).GetValue("Message") +
+                    txtbox.AppendText(al.GetValue("Error") + ": " + al.GetValue("Message") +
                                       "\r\n");
                 }
                 else
@@ -706,11 +706,11 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during CleanTagFilter" + "\r\n");
             }
@@ -743,11 +743,9 @@ namespace Sample
 
                 //Write results
                 txtbox.AppendText("\r\nLibra filter add executed" + "\r\n");
-                // A non-null reply is cast to JObject, so a reply that is not an object throws and
-                // is reported by the general catch.
                 if (al != null)
                 {
-                    txtbox.AppendText(((JObject)al).GetValue("Error") + ": " + ((JObject)al).GetValue("Message") +
+                    txtbox.AppendText(al.GetValue("Error") + ": " + al.GetValue("Message") +
                                       "\r\n");
                 }
                 else
@@ -755,11 +753,11 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during AddTagFilter" + "\r\n");
             }
@@ -793,7 +791,7 @@ namespace Sample
                 txtbox.AppendText("\r\nLibra filter remove executed" + "\r\n");
                 if (al != null)
                 {
-                    txtbox.AppendText(((JObject)al).GetValue("Error") + ": " + ((JObject)al).GetValue("Message") +
+                    txtbox.AppendText(al.GetValue("Error") + ": " + al.GetValue("Message") +
                                       "\r\n");
                 }
                 else
@@ -801,11 +799,11 @@ namespace Sample
                     txtbox.AppendText("\r\nError during request\r\n");
                 }
             }
-            catch (HttpRequestException he)
+            catch (HttpRequestException)
             {
                 txtbox.AppendText("\r\nError during URL request: problably no connection or wrong URL" + "\r\n");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 txtbox.AppendText("\r\nError during RemoveTagFilter" + "\r\n");
             }
